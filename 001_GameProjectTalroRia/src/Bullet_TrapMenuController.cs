@@ -5,7 +5,6 @@ using Microsoft.Xna.Framework.Content;
 using Microsoft.Xna.Framework.GamerServices;
 using Microsoft.Xna.Framework.Graphics;
 using Microsoft.Xna.Framework.Input;
-using Microsoft.Xna.Framework.Media;
 
 namespace Bullet_Trap
 {
@@ -116,7 +115,7 @@ namespace Bullet_Trap
             #region LV0
             ((Game1)Game).Components.Add(LV0BriveNoLogo = new gameComponent(((Game1)Game)));
             LV0.Add(LV0BriveNoLogo);
-            LV0BriveNoLogo.model = ((Game1)Game).modelDump.FE_BriveNo;
+            LV0BriveNoLogo.model = ((Game1)Game).modelDump.FE_Radiation_Burn;
 
             ((Game1)Game).Components.Add(LV0Title = new gameComponent(((Game1)Game)));
             LV0.Add(LV0Title);
@@ -1029,7 +1028,7 @@ namespace Bullet_Trap
                                 }
 
                                 // for when player 2 is missing
-                                if (!((Game1)Game).CoOp)
+                                if (!((Game1)Game).CoOp && ((Game1)Game).state == Game1.GameState.SPlayerIG)
                                     ((Game1)Game).player2b.Enabled = false;
 
                                 disableHeader(LV1Mission_Mode);

@@ -7,7 +7,6 @@ using Microsoft.Xna.Framework.Content;
 using Microsoft.Xna.Framework.GamerServices;
 using Microsoft.Xna.Framework.Graphics;
 using Microsoft.Xna.Framework.Input;
-using Microsoft.Xna.Framework.Media;
 using Microsoft.Xna.Framework.Storage;
 using System.IO;
 #endregion
@@ -406,6 +405,7 @@ namespace First3d_test
 
                     if (oldState != GameState.SPlayerWS)
                     {
+                        hasSaved = false;
                         WallDestroy();
 
                         foreach (DrawableGameComponent tempa in ComponentList)
@@ -640,6 +640,7 @@ namespace First3d_test
                         else
                         {
                             this.MainMenu.FEstate = MenuController.FE_Substate.NoMenu;
+                            this.MainMenu.FEoldState = MenuController.FE_Substate.NoMenu;
                             foreach (gameComponent comp in ComponentList)
                             {
                                 comp.Enabled = true;
@@ -667,6 +668,7 @@ namespace First3d_test
                         else
                         {
                             this.MainMenu.FEstate = MenuController.FE_Substate.NoMenu;
+                            this.MainMenu.FEoldState = MenuController.FE_Substate.NoMenu;
                             foreach (gameComponent comp in ComponentList)
                             {
                                 comp.Enabled = true;

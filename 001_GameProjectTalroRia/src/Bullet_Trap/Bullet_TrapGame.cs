@@ -913,7 +913,7 @@ namespace Bullet_Trap
                             {
                                 c.Enabled = true;
                             }
-                            if (!CoOp)
+                            if (!CoOp && state == GameState.SPlayerIG)
                             {
                                 player2b.Enabled = false;
                             }

@@ -22,9 +22,12 @@ namespace Bullet_Trap
 
         public float scale = 1f;
 
+        public Game1 game1;
+
         public gameComponent(Game game)
             : base(game)
         {
+            game1 = (Game1)game;
         }
         //END VARS
         //------------------------SETUP SPHERE COLLISION SETUP-----------------

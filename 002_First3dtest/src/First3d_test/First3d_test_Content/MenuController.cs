@@ -801,6 +801,7 @@ namespace First3d_test
                         disableList(LV3PS);
                         menuItem = 0;
                         FEstate = MenuController.FE_Substate.NoMenu;
+                        FEoldState = FEstate;
                         gameReference.audioComponent.PlayCue("FE_select_01");
                     }
                     break;
