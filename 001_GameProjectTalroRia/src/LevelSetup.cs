@@ -1,7 +1,6 @@
 using System;
 using System.Collections.Generic;
 using Microsoft.Xna.Framework;
-using Microsoft.Xna.Framework.Graphics;
 
 namespace Bullet_Trap
 {
@@ -215,7 +214,7 @@ namespace Bullet_Trap
             for (int i = 0; i < nodes.Length; i++)
             {
                 nodes[i] = Add(game, new gameComponent(game));
-                nodes[i].model = game.Content.Load<Model>(@"Models\Node_Player");
+                nodes[i].model = game.modelDump.Tile_Junk;
                 nodes[i].position = at[i];
             }
             return nodes;
