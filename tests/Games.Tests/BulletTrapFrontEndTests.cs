@@ -1,11 +1,8 @@
 using System;
 using System.Collections.Generic;
-using System.IO;
 using System.Linq;
 using Bullet_Trap;
 using Microsoft.Xna.Framework;
-using Microsoft.Xna.Framework.GamerServices;
-using Microsoft.Xna.Framework.Storage;
 using Xunit;
 
 namespace Games.Tests
@@ -43,19 +40,6 @@ namespace Games.Tests
             return probe;
         }
 
-        static int Count(string output, string cue)
-        {
-            return output.Split('\n').Count(l => l.Trim() == "cue " + cue);
-        }
-
-        static void WriteSave(int level)
-        {
-            StorageDevice device = Guide.EndShowStorageDeviceSelector(Guide.BeginShowStorageDeviceSelector(PlayerIndex.One, null, null));
-            StorageContainer container = device.OpenContainer("BulletTrap");
-            using (BinaryWriter writer = new BinaryWriter(File.Create(Path.Combine(container.Path, "TrapSave"))))
-                writer.Write(level);
-        }
-
         [Fact]
         public void Job1_BootLogoThenTitleThenStartOpensMainMenu()
         {
@@ -66,8 +50,8 @@ namespace Games.Tests
 
             Assert.Equal(MenuController.FE_Substate.LV1, game.MainMenu.FEstate);
             Assert.Equal(1, game.activePlayer);
-            Assert.Equal(1, Count(output, "FE_select_01"));
-            Assert.Equal(1, Count(output, "Bullet_Trap_001"));
+            Assert.Equal(1, Harness.Count(output, "FE_select_01"));
+            Assert.Equal(1, Harness.Count(output, "Bullet_Trap_001"));
             Assert.True(game.BackdropPFX.alive);
             Assert.True(game.BackdropPFX.total > 0);
         }
@@ -76,7 +60,7 @@ namespace Games.Tests
         public void Job2_SignInLoadsTheSavedLevel()
         {
             Harness.Fresh();
-            WriteSave(7);
+            Harness.WriteSave(7);
             Game1 game = new Game1();
             Harness.Play(game, ToMenu + "10\n");
 
@@ -93,7 +77,7 @@ namespace Games.Tests
             // Up at the top does nothing; D-pad down, stick down, up: VS Mode; A picks it.
             string output = Harness.Play(game, ToMenu + "1 1:Up\n1\n" + Down + "1 1:LS=0,-1\n1\n1 1:Up\n1\n1 1:A\n1\n");
 
-            Assert.Equal(3, Count(output, "FE_Move_01"));
+            Assert.Equal(3, Harness.Count(output, "FE_Move_01"));
             Assert.Equal(MenuController.FE_Substate.LV2VS, probe.States.Last());
         }
 
@@ -172,7 +156,7 @@ namespace Games.Tests
         public void Job13_WinningLevel50ShowsGameDoneThenCreditsThenMainMenu()
         {
             Harness.Fresh(trial: false);
-            WriteSave(50);
+            Harness.WriteSave(50);
             Game1 game = new Game1();
             Probe probe = Watch(game);
             // Every enemy of level 50 is destroyed as soon as it is out (the test does not aim).
@@ -187,7 +171,7 @@ namespace Games.Tests
             string output = Harness.Play(game, ToMenu + "1 1:A\n1\n1 1:A\n1500\n1 1:A\n1\n1 1:A\n1\n");
 
             Assert.Equal(50, game.levelProgress);
-            Assert.Equal(1, Count(output, "FE_Victory"));
+            Assert.Equal(1, Harness.Count(output, "FE_Victory"));
             Assert.Equal(new[] { MenuController.FE_Substate.Boot, MenuController.FE_Substate.LV1, MenuController.FE_Substate.LV2MM, MenuController.FE_Substate.NoMenu,
                 MenuController.FE_Substate.GameDone, MenuController.FE_Substate.Credits, MenuController.FE_Substate.LV1 }, probe.States);
             Assert.Equal(Game1.GameState.Front_End, game.state);

@@ -1,12 +1,9 @@
 using System;
 using System.Collections.Generic;
-using System.IO;
 using System.Linq;
 using System.Text;
 using Bullet_Trap;
 using Microsoft.Xna.Framework;
-using Microsoft.Xna.Framework.GamerServices;
-using Microsoft.Xna.Framework.Storage;
 using Xunit;
 
 namespace Games.Tests
@@ -53,23 +50,11 @@ namespace Games.Tests
             return string.Concat(Enumerable.Repeat(lines, n));
         }
 
-        static int Count(string output, string cue)
-        {
-            return output.Split('\n').Count(l => l.Trim() == "cue " + cue);
-        }
-
-        static void WriteSave(int level)
-        {
-            StorageDevice device = Guide.EndShowStorageDeviceSelector(Guide.BeginShowStorageDeviceSelector(PlayerIndex.One, null, null));
-            using (BinaryWriter writer = new BinaryWriter(File.Create(Path.Combine(device.OpenContainer("BulletTrap").Path, "TrapSave"))))
-                writer.Write(level);
-        }
-
         [Fact]
         public void Job4_MissionSetupPicksStageUpToFurthestCyclesDifficultyAndGoesBack()
         {
             Harness.Fresh();
-            WriteSave(3);
+            Harness.WriteSave(3);
             Game1 game = new Game1();
             Probe probe = Watch(game);
             // Right past the furthest level, Left past 1, Right once; Difficulty twice; Back.
@@ -81,7 +66,7 @@ namespace Games.Tests
             Assert.Equal(MenuController.FE_Substate.LV1, game.MainMenu.FEstate);
             Assert.All(probe.Seen, s => Assert.StartsWith("Front_End/", s));
             // Left twice and Right once on Stage, Down twice: the capped presses make no move.
-            Assert.Equal(5, Count(output, "FE_Move_01"));
+            Assert.Equal(5, Harness.Count(output, "FE_Move_01"));
         }
 
         [Fact]
@@ -94,11 +79,10 @@ namespace Games.Tests
             string output = Harness.Play(game, ToMenu + Mission + Times(4, "1 1:RB\n12\n")
                 + "1200 1:RS=0,1\n30\n" + A + "5\n");
 
-            Assert.Equal(3, Count(output, "Big_explosion"));
-            Assert.Equal(1, Count(output, "FE_Victory"));
+            Assert.Equal(3, Harness.Count(output, "Big_explosion"));
+            Assert.Equal(1, Harness.Count(output, "FE_Victory"));
             Assert.Contains("SPlayerWS/LV3WS", probe.Seen);
-            using (BinaryReader reader = new BinaryReader(File.OpenRead(Harness.SaveFile("TrapSave"))))
-                Assert.Equal(2, reader.ReadInt32());
+            Assert.Equal(2, Harness.ReadSave());
             // Continue: level 2 is playing.
             Assert.Equal(Game1.GameState.SPlayerIG, game.state);
             Assert.Equal(2, game.level);
@@ -120,8 +104,8 @@ namespace Games.Tests
             };
             string output = Harness.Play(game, ToMenu + Mission + "150\n" + A + "5\n");
 
-            Assert.Equal(1, Count(output, "FE_Defeat"));
-            Assert.Equal(0, Count(output, "FE_Victory"));
+            Assert.Equal(1, Harness.Count(output, "FE_Defeat"));
+            Assert.Equal(0, Harness.Count(output, "FE_Victory"));
             Assert.Contains("SPlayerDS/LV3DS", probe.Seen);
             // Retry: level 1 again, a fresh player on the start of the rail.
             Assert.Equal(Game1.GameState.SPlayerIG, game.state);
@@ -161,7 +145,7 @@ namespace Games.Tests
             Assert.Equal(6, game.numNodesA);
             Assert.Equal(2, game.P1Wins);
             Assert.Equal(0, game.P2Wins);
-            Assert.Equal(2, Count(output, "FE_Victory"));
+            Assert.Equal(2, Harness.Count(output, "FE_Victory"));
             Assert.Equal(2, probe.Seen.Count(s => s == "MPlayer1W/LV31W"));
             Assert.Equal(MenuController.FE_Substate.LV2VS, game.MainMenu.FEstate);
             Assert.Equal(Game1.GameState.Front_End, game.state);
@@ -171,7 +155,7 @@ namespace Games.Tests
         public void EveryLevelAndArenaSetsUpWithItsEnemiesCounted()
         {
             Harness.Fresh(trial: false);
-            WriteSave(50);
+            Harness.WriteSave(50);
             Game1 game = new Game1();
             HashSet<string> seen = new HashSet<string>();
             List<string> faults = new List<string>();

@@ -1,11 +1,9 @@
 using System;
 using System.Collections.Generic;
-using System.IO;
 using System.Linq;
 using First3d_test;
 using Microsoft.Xna.Framework;
 using Microsoft.Xna.Framework.GamerServices;
-using Microsoft.Xna.Framework.Storage;
 using Xunit;
 
 namespace Games.Tests
@@ -37,11 +35,6 @@ namespace Games.Tests
             }
         }
 
-        static int Count(string output, string cue)
-        {
-            return output.Split('\n').Count(l => l.Trim() == "cue " + cue);
-        }
-
         // A bullet set flying by hand, as Firing sets one.
         static Missile Shot(Game1 game, int index, int team, int type, int counter, Vector3 at, Vector3 velocity)
         {
@@ -64,8 +57,8 @@ namespace Games.Tests
             string output = Harness.Play(game, "30\n1 1:Start\n100\n" + Press);
 
             Assert.Equal(new[] { MenuController.FE_Substate.Boot, MenuController.FE_Substate.LV1 }, game.States);
-            Assert.Equal(1, Count(output, "FE_select_01"));
-            Assert.Equal(1, Count(output, "Bullet_Trap_001"));
+            Assert.Equal(1, Harness.Count(output, "FE_select_01"));
+            Assert.Equal(1, Harness.Count(output, "Bullet_Trap_001"));
             Assert.Equal(1, game.level);
         }
 
@@ -73,9 +66,7 @@ namespace Games.Tests
         public void Job2_TheSavedFurthestLevelIsLoadedAndBecomesTheLevel()
         {
             Harness.Fresh();
-            StorageDevice device = Guide.EndShowStorageDeviceSelector(Guide.BeginShowStorageDeviceSelector(PlayerIndex.One, null, null));
-            using (BinaryWriter writer = new BinaryWriter(File.Create(Path.Combine(device.OpenContainer("BulletTrap").Path, "TrapSave"))))
-                writer.Write(4);
+            Harness.WriteSave(4);
             Game1 game = new Game1();
             Harness.Play(game, Title + "1 1:Start\n1\n");
 
@@ -90,7 +81,7 @@ namespace Games.Tests
             Game1 game = new Game1();
             string output = Harness.Play(game, Title + "1 1:Start\n1\n" + Down + Down + "1 1:LS=0,1\n1\n" + Press);
 
-            Assert.Equal(3, Count(output, "FE_Move_01"));
+            Assert.Equal(3, Harness.Count(output, "FE_Move_01"));
             Assert.Equal(MenuController.FE_Substate.LV2VS, game.MainMenu.FEstate);
         }
 
@@ -154,7 +145,7 @@ namespace Games.Tests
             string output = Harness.Play(game, Title + "1 1:Start\n1\n" + Down + Down + Down + Press + Press);
 
             Assert.Equal(MenuController.FE_Substate.LV1, game.MainMenu.FEstate);
-            Assert.Equal(2, Count(output, "FE_select_01"));
+            Assert.Equal(2, Harness.Count(output, "FE_select_01"));
             Assert.True(Guide.IsTrialMode);
         }
 
@@ -174,7 +165,7 @@ namespace Games.Tests
 
             Assert.True(own.alive);
             Assert.False(enemy.alive);
-            Assert.Equal(1, Count(output, "Bullet_Hit"));
+            Assert.Equal(1, Harness.Count(output, "Bullet_Hit"));
             Assert.Equal(95, game.player1b.health);
         }
 
@@ -193,7 +184,7 @@ namespace Games.Tests
             Assert.Equal(-5, m.velocity.Z);
             Assert.Equal(1, m.counter);
             Assert.Equal(100, game.player1b.health);
-            Assert.Equal(0, Count(output, "Bullet_Hit"));
+            Assert.Equal(0, Harness.Count(output, "Bullet_Hit"));
         }
 
         [Fact]
@@ -238,7 +229,7 @@ namespace Games.Tests
 
             Assert.Equal(9, health.PickupID);
             Assert.False(health.alive);
-            Assert.Equal(1, Count(output, "pickup_01"));
+            Assert.Equal(1, Harness.Count(output, "pickup_01"));
             Assert.Equal(80, game.player1b.health);
         }
     }

@@ -1,11 +1,8 @@
 using System;
 using System.Collections.Generic;
-using System.IO;
 using System.Linq;
 using First3d_test;
 using Microsoft.Xna.Framework;
-using Microsoft.Xna.Framework.GamerServices;
-using Microsoft.Xna.Framework.Storage;
 using Xunit;
 
 namespace Games.Tests
@@ -34,19 +31,6 @@ namespace Games.Tests
             return Times("1 " + aims.Replace(" ", "+RT ") + "+RT\n3 " + aims + "\n", n);
         }
 
-        static int Count(string output, string cue)
-        {
-            return output.Split('\n').Count(l => l.Trim() == "cue " + cue);
-        }
-
-        static void WriteSave(int level)
-        {
-            StorageDevice device = Guide.EndShowStorageDeviceSelector(Guide.BeginShowStorageDeviceSelector(PlayerIndex.One, null, null));
-            StorageContainer container = device.OpenContainer("BulletTrap");
-            using (BinaryWriter writer = new BinaryWriter(File.Create(Path.Combine(container.Path, "TrapSave"))))
-                writer.Write(level);
-        }
-
         // Notes the menu states the game passes through, and runs a check each frame.
         class Probe : GameComponent
         {
@@ -66,7 +50,7 @@ namespace Games.Tests
         public void Job4_StageRunsFromOneToTheFurthestReachedThenBack()
         {
             Harness.Fresh();
-            WriteSave(3);
+            Harness.WriteSave(3);
             Game1 game = new Game1();
             Probe probe = new Probe(game);
             List<int> stages = new List<int>();
@@ -88,12 +72,11 @@ namespace Games.Tests
             string level = "30\n" + Move("1:RB", 4) + Fire("1:RS=0,1", 150) + "200\n";
             string output = Harness.Play(game, ToMenu + Press + Press + level + Press + level);
 
-            Assert.Equal(2, Count(output, "FE_Victory"));
-            Assert.Equal(3, Count(output, "Big_explosion"));
+            Assert.Equal(2, Harness.Count(output, "FE_Victory"));
+            Assert.Equal(3, Harness.Count(output, "Big_explosion"));
             Assert.Equal(MenuController.FE_Substate.LV3WS, game.MainMenu.FEstate);
             Assert.Equal(3, game.levelProgress);
-            using (BinaryReader reader = new BinaryReader(File.OpenRead(Harness.SaveFile("TrapSave"))))
-                Assert.Equal(3, reader.ReadInt32());
+            Assert.Equal(3, Harness.ReadSave());
         }
 
         [Fact]
@@ -106,8 +89,8 @@ namespace Games.Tests
             string output = Harness.Play(game, ToMenu + Press + Press + "30\n1 2:Start\n1\n" + Move("1:RB 2:LB", 3) + Move("2:LB", 2)
                 + Fire("1:RS=0,1 2:RS=0,-1", 100) + "200\n" + Press + "30\n");
 
-            Assert.Equal(1, Count(output, "FE_Defeat"));
-            Assert.Equal(0, Count(output, "FE_Victory"));
+            Assert.Equal(1, Harness.Count(output, "FE_Defeat"));
+            Assert.Equal(0, Harness.Count(output, "FE_Victory"));
             Assert.Contains(MenuController.FE_Substate.LV3DS, probe.States);
             Assert.Equal(MenuController.FE_Substate.NoMenu, game.MainMenu.FEstate);
             Assert.Equal(Game1.GameState.SPlayerIG, game.state);
@@ -145,7 +128,7 @@ namespace Games.Tests
             Assert.Equal(4, game.levelMP);
             Assert.Equal(1, game.P1Wins);
             Assert.Equal(1, game.P2Wins);
-            Assert.Equal(2, Count(output, "FE_Victory"));
+            Assert.Equal(2, Harness.Count(output, "FE_Victory"));
             Assert.Equal(new[] { MenuController.FE_Substate.Boot, MenuController.FE_Substate.LV1, MenuController.FE_Substate.LV2VS, MenuController.FE_Substate.NoMenu,
                 MenuController.FE_Substate.LV31W, MenuController.FE_Substate.NoMenu, MenuController.FE_Substate.LV32W, MenuController.FE_Substate.LV2VS }, probe.States);
             Assert.Equal(Game1.GameState.Front_End, game.state);

@@ -1,8 +1,10 @@
 using System;
 using System.IO;
+using System.Linq;
 using Microsoft.Xna.Framework;
 using Microsoft.Xna.Framework.GamerServices;
 using Microsoft.Xna.Framework.Input;
+using Microsoft.Xna.Framework.Storage;
 
 [assembly: Xunit.CollectionBehavior(DisableTestParallelization = true)]
 
@@ -34,11 +36,26 @@ namespace Games.Tests
             return output.ToString();
         }
 
-        // The path of a save file the game wrote, or null.
-        public static string SaveFile(string name)
+        // How many times the output played a cue.
+        public static int Count(string output, string cue)
         {
-            string[] found = Directory.GetFiles(SaveRoot, name, SearchOption.AllDirectories);
-            return found.Length > 0 ? found[0] : null;
+            return output.Split('\n').Count(l => l.Trim() == "cue " + cue);
+        }
+
+        // Writes TrapSave, the furthest level reached, where the games load it from.
+        public static void WriteSave(int level)
+        {
+            StorageDevice device = Guide.EndShowStorageDeviceSelector(Guide.BeginShowStorageDeviceSelector(PlayerIndex.One, null, null));
+            using (BinaryWriter writer = new BinaryWriter(File.Create(Path.Combine(device.OpenContainer("BulletTrap").Path, "TrapSave"))))
+                writer.Write(level);
+        }
+
+        // The level the game saved in TrapSave.
+        public static int ReadSave()
+        {
+            string[] found = Directory.GetFiles(SaveRoot, "TrapSave", SearchOption.AllDirectories);
+            using (BinaryReader reader = new BinaryReader(File.OpenRead(found.Single())))
+                return reader.ReadInt32();
         }
     }
 }
