@@ -645,6 +645,8 @@ namespace First3d_test
                             {
                                 comp.Enabled = true;
                             }
+                            if (!CoOp && state == GameState.SPlayerIG)
+                                player2b.Enabled = false;
                         }
                     }
                     return;

@@ -115,6 +115,20 @@ namespace Games.Tests
         }
 
         [Fact]
+        public void ResumingASinglePlayerLevelKeepsTheUnjoinedPlayer2Out()
+        {
+            Harness.Fresh();
+            Rig game = new Rig();
+            // Pad 2 fires after a resume with Start and after one with Continue, without joining.
+            string fire2 = "1 2:RS=0,1+RT\n3\n";
+            string output = Harness.Play(game, Level + Pause + Pause + fire2 + Pause + Press + fire2);
+
+            Assert.Equal(0, Harness.Count(output, "Pfire_01"));
+            Assert.True(game.player1b.Enabled);
+            Assert.False(game.player2b.Enabled);
+        }
+
+        [Fact]
         public void Job11_InstructionsAndBack()
         {
             Harness.Fresh();

@@ -797,6 +797,8 @@ namespace First3d_test
                         {
                             temp.Enabled = true;
                         }
+                        if (!gameReference.CoOp && gameReference.state == Game1.GameState.SPlayerIG)
+                            gameReference.player2b.Enabled = false;
                         disableHeader(LV1Mission_Mode);
                         disableList(LV3PS);
                         menuItem = 0;
