@@ -29,6 +29,7 @@ namespace Bullet_Trap
                     if (!missile.alive)
                     {
                         missile.counter = 0;
+                        missile.colSphere.Radius = 1;
                         missile.bulletTeam = delagate;
                         missile.bulletType = missile.bulletType = 1;
                         missile.velocity = GetMissileMuzzleVelocity(0, turret);

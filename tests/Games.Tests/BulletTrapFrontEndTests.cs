@@ -57,6 +57,18 @@ namespace Games.Tests
         }
 
         [Fact]
+        public void ACuePlayedByNameIsFoundPlayingAndStoppedByName()
+        {
+            Harness.Fresh();
+            Game1 game = new Game1();
+            Harness.Play(game, "1\n");
+            game.audioComponent.PlayCueC("Bullet_Trap_005");
+            Assert.True(game.audioComponent.CueIsPlaying("Bullet_Trap_005"));
+            game.audioComponent.StopCue("Bullet_Trap_005");
+            Assert.False(game.audioComponent.CueIsPlaying("Bullet_Trap_005"));
+        }
+
+        [Fact]
         public void Job2_SignInLoadsTheSavedLevel()
         {
             Harness.Fresh();

@@ -1,4 +1,5 @@
 using System;
+using System.Collections.Generic;
 using Bullet_Trap;
 using Microsoft.Xna.Framework;
 using Xunit;
@@ -10,7 +11,7 @@ namespace Games.Tests
         // Boot logo, title, Mission Mode, Stage 1 started: level 1 ("Fish in a barrel"), player 1 at (-320, 200).
         const string Level1 = "120\n1 1:Start\n1\n1 1:A\n1\n1 1:A\n5\n";
 
-        // Runs one action on the frame a level has run `at` frames.
+        // Runs one action on the frame a level has run `at` frames (every frame if `at` is 0).
         class Rig : Game1
         {
             int frames;
@@ -22,7 +23,7 @@ namespace Games.Tests
             protected override void Update(GameTime gameTime)
             {
                 base.Update(gameTime);
-                if (state == GameState.SPlayerIG && missiles != null && ++frames == at)
+                if (state == GameState.SPlayerIG && missiles != null && (++frames == at || at == 0))
                     act(this);
             }
         }
@@ -43,7 +44,20 @@ namespace Games.Tests
         public void Job5_RightStickFireDestroysAnEnemy()
         {
             Harness.Fresh();
-            Game1 game = new Game1();
+            // Each enemy's health as it comes out, and where its explosion is put against where it died.
+            List<int> spawnHealth = new List<int>();
+            List<Vector3> boomOffsets = new List<Vector3>();
+            HashSet<Enemy_Basic> seen = new HashSet<Enemy_Basic>(), dead = new HashSet<Enemy_Basic>();
+            Game1 game = new Rig(0, g =>
+            {
+                foreach (Enemy_Basic e in g.ENodes[0].Enemies)
+                {
+                    if (e.alive && seen.Add(e))
+                        spawnHealth.Add(e.health);
+                    if (e.boom.alive && dead.Add(e))
+                        boomOffsets.Add(e.boom.position - e.position);
+                }
+            });
             // RB four times to the rail node under the enemy barrel (x = 0), then fire straight up.
             string output = Harness.Play(game, Level1 + "1 1:RB\n12\n1 1:RB\n12\n1 1:RB\n12\n1 1:RB\n12\n500 1:RS=0,1\n");
 
@@ -51,6 +65,38 @@ namespace Games.Tests
             Assert.True(hit >= 0);
             Assert.True(output.IndexOf("cue Big_explosion", hit) > hit);
             Assert.True(game.ENodes[0].numELeft < 3);
+            Assert.Equal(110, game.player1b.health);
+            // Three basic enemies of 30 health; each blows up where it died.
+            Assert.Equal(new[] { 30, 30, 30 }, spawnHealth);
+            Assert.Equal(3 - game.ENodes[0].numELeft, boomOffsets.Count);
+            Assert.All(boomOffsets, d => Assert.Equal(new Vector3(0, 40, 0), d));
+        }
+
+        [Fact]
+        public void APlainShotTakingTheFatCannonsMissileIsPlainSized()
+        {
+            Harness.Fresh();
+            // The fat cannon's shot (radius 10) is spent; the player's next plain shot takes the same missile.
+            Game1 game = new Rig(10, g => { g.firing.FireFatCannon(g.player1b.turret, 0); g.missiles[0].alive = false; });
+            Harness.Play(game, Level1 + "10\n1 1:RS=0,1\n2\n");
+
+            Assert.True(game.missiles[0].alive);
+            Assert.Equal(1, game.missiles[0].bulletType);
+            Assert.Equal(1, game.missiles[0].colSphere.Radius);
+        }
+
+        [Fact]
+        public void ABubbleComingOutAtItsNodeReflectsNothingAtTheCentre()
+        {
+            Harness.Fresh();
+            Harness.WriteSave(4);
+            Game1 game = new Game1();
+            // Level 4 ("They cheat"): bubbled enemies, which never fire, come out at x = -200 and 200
+            // while player 1 fires up the middle; no shot may come back at the player.
+            Harness.Play(game, Level1 + "1 1:RB\n12\n1 1:RB\n12\n1 1:RB\n12\n1 1:RB\n12\n300 1:RS=0,1\n");
+
+            Assert.Equal(4, game.level);
+            Assert.Contains(game.ENodes[0].Enemies, e => e.alive && e.Etype == Enemy_Basic.EnemyType.ShieldE);
             Assert.Equal(110, game.player1b.health);
         }
 

@@ -18,6 +18,8 @@ namespace Bullet_Trap
     WaveBank m_WaveBank;
     public SoundBank m_SoundBank;
     Cue cue;
+    // Cues started by PlayCueC, by name, for pausing, stopping and checking
+    Dictionary<string, Cue> m_Cues = new Dictionary<string, Cue>();
 
     // Stores currently played (3D) Cues
     List<PlayingAudioCue> m_PlayingCues = new List<PlayingAudioCue>();
@@ -92,24 +94,23 @@ namespace Bullet_Trap
 
     public void PlayCueC(string CueName)
     {
-        cue = m_SoundBank.GetCue(CueName);
+        m_Cues[CueName] = cue = m_SoundBank.GetCue(CueName);
         cue.Play();
     }
     public void pauseCue(string CueName)
     {
-        cue = m_SoundBank.GetCue(CueName);
-        cue.Pause();
+        if (m_Cues.TryGetValue(CueName, out cue))
+            cue.Pause();
     }
     public void StopCue(string CueName)
     {
-        cue = m_SoundBank.GetCue(CueName);
-        cue.Stop(AudioStopOptions.Immediate);
+        if (m_Cues.TryGetValue(CueName, out cue))
+            cue.Stop(AudioStopOptions.Immediate);
     }
 
     public bool CueIsPlaying(string CueName)
     {
-      cue = m_SoundBank.GetCue(CueName);
-      if (cue.IsPlaying) return true;
+      if (m_Cues.TryGetValue(CueName, out cue) && cue.IsPlaying) return true;
       else return false;
     }
 

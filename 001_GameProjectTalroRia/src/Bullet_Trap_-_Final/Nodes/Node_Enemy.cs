@@ -129,9 +129,9 @@ namespace Bullet_Trap
                         {
                             ((Game1)Game).audioComponent.PlayCue("Big_explosion");
 
-                            Enemy.boom.position.X = position.X;
-                            Enemy.boom.position.Y = position.Y + 40;
-                            Enemy.boom.position.Z = position.Z;
+                            Enemy.boom.position.X = Enemy.position.X;
+                            Enemy.boom.position.Y = Enemy.position.Y + 40;
+                            Enemy.boom.position.Z = Enemy.position.Z;
                             Enemy.boom.alive = true;
                             Enemy.colSphere.Radius = 0;
                             Enemy.colSphere.Center.X = -2000;

@@ -148,6 +148,7 @@ namespace Bullet_Trap
                     health = 150;
                     break;
                 default:
+                    health = 50;
                     break;
             }
             
@@ -161,11 +162,11 @@ namespace Bullet_Trap
             McolSphere.Center = position;
             McolSphere.Radius = 18;
             scale = 0.9f;
-            health = 50;
             velocity = Vector3.Normalize(Vector3.Left * 2);
 
             //not OP
             colSphere = setupCollision(colSphere);
+            ScolSphere.Center.X = -2000;
 
             scale = 0.9f;
             scale /= 10;
