@@ -11,6 +11,8 @@ namespace First3d_test
         private WaveBank m_WaveBank;
         public SoundBank m_SoundBank;
         private Cue cue;
+        // Cues started by PlayCueC, by name, for pausing, stopping and checking
+        private Dictionary<string, Cue> m_Cues = new Dictionary<string, Cue>();
         private AudioListener m_AudioListener = new AudioListener();
         private List<PlayingAudioCue> m_PlayingCues = new List<PlayingAudioCue>();
         
@@ -84,28 +86,27 @@ namespace First3d_test
 
         public void PlayCueC(string CueName)
         {
-            cue = m_SoundBank.GetCue(CueName);
+            m_Cues[CueName] = cue = m_SoundBank.GetCue(CueName);
             cue.Play();
         }
 
         public void pauseCue(string CueName)
         {
-            cue = m_SoundBank.GetCue(CueName);
-            cue.Pause();
+            if (m_Cues.TryGetValue(CueName, out cue))
+                cue.Pause();
         }
 
         public void StopCue(string CueName)
         {
-            cue = m_SoundBank.GetCue(CueName);
-            cue.Stop(AudioStopOptions.Immediate);
+            if (m_Cues.TryGetValue(CueName, out cue))
+                cue.Stop(AudioStopOptions.Immediate);
         }
 
         public bool CueIsPlaying(string CueName)
         {
-            cue = m_SoundBank.GetCue(CueName);
             bool returnValue;
 
-            if (cue.IsPlaying)
+            if (m_Cues.TryGetValue(CueName, out cue) && cue.IsPlaying)
             {
                 returnValue = true;
             }

@@ -334,6 +334,11 @@ namespace First3d_test
                         IGcue.Play();
                     }
 
+                    if (!hasLoaded)
+                    {
+                        storageSetup();
+                    }
+
                     oldState = state;
 
                     break;
@@ -1111,6 +1116,7 @@ namespace First3d_test
                     foreach (DrawableGameComponent tempa in ComponentList)
                     {
                         tempa.Visible = false;
+                        Components.Remove(tempa);
                     }
                     ComponentList.Clear();
 
@@ -1275,13 +1281,13 @@ namespace First3d_test
                 foreach (Effect effect in mesh.Effects)
                 {
                     effect.CurrentTechnique = effect.Techniques["Default"];
-                    effect.Parameters["WorldViewProj"].SetValue(Matrix.Multiply(camera.view,
-                        Matrix.Multiply(camera.projection, Matrix.CreateFromYawPitchRoll(
+                    effect.Parameters["WorldViewProj"].SetValue(Matrix.Multiply(Matrix.CreateFromYawPitchRoll(
                     test.rotation.Y,
                     test.rotation.X,
                     test.rotation.Z) *
                     Matrix.CreateScale(test.scale) *
-                    Matrix.CreateTranslation(test.position))));
+                    Matrix.CreateTranslation(test.position),
+                        Matrix.Multiply(camera.view, camera.projection)));
 
 
                 }

@@ -143,7 +143,7 @@ namespace First3d_test
                 string word = row[i];
                 int slot = char.ToLower(word[0]) - 'a';
                 Vector3 p = new Vector3(slot % 7 * 80 - 240, 0, slot / 7 * 80 - 80);
-                int[] list = new int[word.Length];
+                int[] list = new int[word.Length - 1];
                 for (int j = 1; j < word.Length; j++)
                 {
                     list[j - 1] = word[j] - '0';

@@ -4,6 +4,7 @@ using System.Linq;
 using First3d_test;
 using Microsoft.Xna.Framework;
 using Microsoft.Xna.Framework.GamerServices;
+using Microsoft.Xna.Framework.Graphics;
 using Xunit;
 
 namespace Games.Tests
@@ -60,6 +61,11 @@ namespace Games.Tests
             Assert.Equal(1, Harness.Count(output, "FE_select_01"));
             Assert.Equal(1, Harness.Count(output, "Bullet_Trap_001"));
             Assert.Equal(1, game.level);
+            // The watcher model is drawn with world, then view, then projection.
+            Camera camera = game.Components.OfType<Camera>().Single();
+            Matrix world = Matrix.CreateFromYawPitchRoll(0, 0, 0) * Matrix.CreateScale(0.2f) * Matrix.CreateTranslation(new Vector3(0, 20, 50));
+            Assert.Equal(world * (camera.view * camera.projection),
+                game.Content.Load<Model>("Models\\Fighter_B").Meshes[0].Effects[0].Parameters["WorldViewProj"].Value);
         }
 
         [Fact]
@@ -99,6 +105,18 @@ namespace Games.Tests
             Assert.True(cues.IndexOf("cue Big_explosion") > cues.IndexOf("cue Bullet_Hit"));
             Assert.Equal(0, game.ENodes[0].numELeft);
             Assert.False(game.ENodes[0].Enemies[0].alive);
+        }
+
+        [Fact]
+        public void ACuePlayedByNameIsFoundPlayingAndStoppedByName()
+        {
+            Harness.Fresh();
+            Game1 game = new Game1();
+            Harness.Play(game, "1\n");
+            game.audioComponent.PlayCueC("Bullet_Trap_005");
+            Assert.True(game.audioComponent.CueIsPlaying("Bullet_Trap_005"));
+            game.audioComponent.StopCue("Bullet_Trap_005");
+            Assert.False(game.audioComponent.CueIsPlaying("Bullet_Trap_005"));
         }
 
         [Fact]

@@ -132,6 +132,39 @@ namespace Games.Tests
             Assert.Equal(new[] { MenuController.FE_Substate.Boot, MenuController.FE_Substate.LV1, MenuController.FE_Substate.LV2VS, MenuController.FE_Substate.NoMenu,
                 MenuController.FE_Substate.LV31W, MenuController.FE_Substate.NoMenu, MenuController.FE_Substate.LV32W, MenuController.FE_Substate.LV2VS }, probe.States);
             Assert.Equal(Game1.GameState.Front_End, game.state);
+            // The rounds' players and missiles are gone from the game's components.
+            Assert.DoesNotContain(game.Components, c => c is Player || c is Missile);
+        }
+
+        // Level 11's first block moves sideways, level 17's up and down: each is sent at a wall (its face
+        // 400 or 240 from the centre, the block 19.7 wide each way) and must turn back from it.
+        [Theory]
+        [InlineData(11, -1, 0, 400)]
+        [InlineData(17, 0, 1, 240)]
+        public void MovingBlockBouncesOffTheWall(int level, int x, int z, float face)
+        {
+            Harness.Fresh(trial: false);
+            Game1 game = new Game1();
+            game.levelProgress = level;
+            Probe probe = new Probe(game);
+            Vector3 toWall = new Vector3(x, 0, z);
+            float furthest = 0, last = 0;
+            int frame = 0;
+            probe.EachFrame = g =>
+            {
+                if (g.state != Game1.GameState.SPlayerIG || g.Bdef == null)
+                    return;
+                Block_Basic block = g.Bdef[0];
+                if (++frame == 1)
+                    block.velocity = toWall;
+                last = Vector3.Dot(block.position, toWall);
+                furthest = Math.Max(furthest, last);
+            };
+            Harness.Play(game, ToMenu + Press + Press + "300\n");
+
+            Assert.Equal(x != 0 ? Block_Basic.BlockType.H : Block_Basic.BlockType.V, game.Bdef[0].blockType);
+            Assert.InRange(furthest, face - 25, face - 19.7f);
+            Assert.True(last < face - 100);
         }
 
         [Fact]

@@ -121,32 +121,32 @@ namespace First3d_test
                         case BlockType.H:
                             position += velocity;
                             updateColBox();
+                            WrapTest();
+                            if (!WasCol1 && !WasCol2)
+                            {
+                                Playercollide(((Game1)Game).player1b, ref WasCol1);
+                                Playercollide(((Game1)Game).player2b, ref WasCol2);
+                            }
+                            else if (WasCol1 && !WasCol2)
+                            {
+                                Playercollide(((Game1)Game).player1b, ref WasCol1);
+                            }
+                            else if (!WasCol1 && WasCol2)
+                            {
+                                Playercollide(((Game1)Game).player2b, ref WasCol2);
+                            }
+                            wallcollideS(((Game1)Game).LeftWall);
+                            wallcollideS(((Game1)Game).RightWall);
                             foreach (Block_Basic item in ((Game1)Game).Bdef)
                             {
-                                WrapTest();
-                                if (!WasCol1 && !WasCol2)
-                                {
-                                    Playercollide(((Game1)Game).player1b, ref WasCol1);
-                                    Playercollide(((Game1)Game).player2b, ref WasCol2);
-                                }
-                                else if (WasCol1 && !WasCol2)
-                                {
-                                    Playercollide(((Game1)Game).player1b, ref WasCol1);
-                                }
-                                else if (!WasCol1 && WasCol2)
-                                {
-                                    Playercollide(((Game1)Game).player2b, ref WasCol2);
-                                }
-                                wallcollideS(((Game1)Game).LeftWall);
-                                wallcollideS(((Game1)Game).RightWall);
                                 if (item.delegateNum != delegateNum)
                                     wallcollideS(item);
                             }
                             
                             break;
                         case BlockType.V:
-                            updateColBox();
                             position += velocity * 2;
+                            updateColBox();
                             WrapTest();
                             if (!WasCol1 && !WasCol2)
                             {

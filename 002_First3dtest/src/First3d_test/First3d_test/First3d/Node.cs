@@ -71,9 +71,9 @@ namespace First3d_test
                 {
                     
                     counter = 1;
-                    if (Elisttracker < EnemyList.Length - 1)
+                    if (Elisttracker < EnemyList.Length)
                     {
-                        if (EnemyList[Elisttracker] == 0)
+                        if (EnemyList[Elisttracker] == 0 && Elisttracker < EnemyList.Length - 1)
                         {
                             Elisttracker = (Elisttracker + 1);
                         }
