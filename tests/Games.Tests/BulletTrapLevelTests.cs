@@ -149,6 +149,7 @@ namespace Games.Tests
             Assert.Equal(2, probe.Seen.Count(s => s == "MPlayer1W/LV31W"));
             Assert.Equal(MenuController.FE_Substate.LV2VS, game.MainMenu.FEstate);
             Assert.Equal(Game1.GameState.Front_End, game.state);
+            Assert.Equal(0, game.Components.Count(c => c is Player || c is Missile));
         }
 
         [Fact]

@@ -1609,6 +1609,7 @@ namespace Bullet_Trap
                     foreach (DrawableGameComponent c in ComponentList)
                     {
                         c.Visible = false;
+                        Components.Remove(c);
                     }
                     ComponentList.Clear();
                     if (!player2b.alive)//Player1 Win
